@@ -153,6 +153,7 @@ public class GameLogic : MonoBehaviour {
 	int boostc = 0;
 	public void boost(){
 		if (boostc == 0) {
+			boosting.mute = false;
 		}
 		boostc++;
 	}

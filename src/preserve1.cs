@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps the BGM music object across scene loads: the first instance persists, and a later one
+/// from a reloaded scene destroys itself. unCreate clears this so the next loaded instance persists.
+/// </summary>
+public class preserve1 : MonoBehaviour {
+
+	public static bool created;
+
+	public void Awake(){
+		if (!created) {
+			DontDestroyOnLoad(this.gameObject);
+			created = true;
+		}
+		else
+		{
+			Destroy(this.gameObject);
+		}
+	}
+
+	public void unCreate(){
+		created = false;
+	}
+}
