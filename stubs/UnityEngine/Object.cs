@@ -46,7 +46,7 @@ namespace UnityEngine
 
 		static readonly Dictionary<Type, List<FieldInfo>> copied = new Dictionary<Type, List<FieldInfo>>();
 
-		// Every field from the component's own type down to Component, except the engine's bookkeeping.
+		// Every field from the component's own type down to Component, but for MonoBehaviour's bookkeeping.
 		static void copyFields(Component from, Component to)
 		{
 			List<FieldInfo> fields;
@@ -54,9 +54,8 @@ namespace UnityEngine
 			{
 				fields = new List<FieldInfo>();
 				for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsNotSerialized)
-							fields.Add(f);
+					if (t != typeof(MonoBehaviour))
+						fields.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
 				copied[from.GetType()] = fields;
 			}
 			foreach (FieldInfo f in fields)
@@ -73,7 +72,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		[NonSerialized] internal bool kept, destroyed;
+		internal bool kept, destroyed;
 		public Transform transform { get; private set; }
 
 		// Joins the loaded scene; Engine.prefab takes it out again for a template.
@@ -140,7 +139,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		[NonSerialized] internal bool started;
+		internal bool started;
 	}
 
 	public sealed class Transform : Component
