@@ -27,7 +27,7 @@ public static class Program
 			{
 				execute(command.Trim(), output);
 			}
-			catch (FormatException)
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
 			{
 				output.WriteLine("error: cannot read: " + command);
 			}

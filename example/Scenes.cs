@@ -89,10 +89,10 @@ public static class Scenes
 		PlayerInput p2 = player("Player2", 7, 38, new Color(1, 0.3f, 0), false);
 		p2.mode = scoreAttack ? p2.CPUScoreAttack : android ? p2.android2 : p2.P2;
 		p2.scoreAttack = scoreAttack;
-		p2.wind = PlayerInput.S;
 
 		if (scoreAttack)
 		{
+			p2.wind = PlayerInput.S;
 			GameObject wind = new GameObject("Wind");
 			wind.AddComponent<WindLogic>();
 			wind.AddComponent<ParticleSystem>().Emit(30);

@@ -17,7 +17,7 @@ public class ScoreAttackTests
 		Assert.Equal("Score: 2", Play.text("currscore"));
 		Assert.Equal("HiScore: 2", Play.text("hiscore"));
 		Assert.Equal("01", Play.text("AreaP1"));
-		Assert.True(Play.get<PlayerControl>("Player2").GetComponent<PlayerInput>().enabled == false);
+		Assert.False(Play.get<PlayerInput>("Player2").enabled);
 		string saved = File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerprefs.txt"));
 		Assert.Contains("hiArea=1", saved);
 		Assert.Contains("hiScore=2", saved);
