@@ -43,7 +43,6 @@ namespace UnityEngine
 		{
 			GameObject go = new GameObject(name);
 			objects.Remove(go);
-			go.kept = true;
 			return go;
 		}
 
@@ -51,8 +50,8 @@ namespace UnityEngine
 		{
 			Input.beginFrame();
 			List<MonoBehaviour> all = new List<MonoBehaviour>();
-			foreach (GameObject go in objects.ToArray())
-				foreach (Component c in go.components.ToArray())
+			foreach (GameObject go in objects)
+				foreach (Component c in go.components)
 					if (c is MonoBehaviour)
 						all.Add((MonoBehaviour)c);
 			foreach (MonoBehaviour b in all)
