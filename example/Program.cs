@@ -121,7 +121,7 @@ public static class Program
 		foreach (GameObject go in Engine.scene)
 		{
 			PlayerControl pc = go.GetComponent<PlayerControl>();
-			if (pc != null && persistence != null)
+			if (pc != null)
 				s.AppendLine("player " + go.name + ": box=(" + box(go.transform.position.x) + "," + box(go.transform.position.y)
 					+ ") boost=" + pc.boost + " frozen=" + typeof(PlayerControl).GetField("frozen", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pc));
 		}
@@ -141,7 +141,7 @@ public static class Program
 	}
 
 	// The board's box for a world coordinate, with the board's 2 units a box.
-	static int box(float position)
+	public static int box(float position)
 	{
 		return (int)Math.Floor((position + 50) / 2);
 	}

@@ -52,8 +52,8 @@ static class Play
 
 	public static int owner(int x, int y) { return get<SceneParameters>("Persistence").getSquareLogic(x, y).getCreator(); }
 
-	public static int bx(string player) { return (int)Math.Floor((GameObject.Find(player).transform.position.x + 50) / 2); }
-	public static int by(string player) { return (int)Math.Floor((GameObject.Find(player).transform.position.y + 50) / 2); }
+	public static int bx(string player) { return Program.box(GameObject.Find(player).transform.position.x); }
+	public static int by(string player) { return Program.box(GameObject.Find(player).transform.position.y); }
 
 	// Holds one direction for a player ("P1" or "P2"), the other axis released.
 	public static void hold(string player, string axis, float value)
