@@ -117,6 +117,16 @@ public static class Program
 			if (a != null)
 				s.AppendLine("audio " + go.name + ": mute=" + a.mute + " volume=" + a.volume + " plays=" + a.plays);
 		}
+		s.AppendLine("listener: pause=" + AudioListener.pause + " volume=" + AudioListener.volume);
+		foreach (GameObject go in Engine.scene)
+		{
+			ParticleSystem ps = go.GetComponent<ParticleSystem>();
+			if (ps == null || ps.particleCount == 0)
+				continue;
+			ParticleSystem.Particle[] first = new ParticleSystem.Particle[1];
+			ps.GetParticles(first);
+			s.AppendLine("particles " + go.name + ": " + ps.particleCount + " velocity=" + first[0].velocity);
+		}
 		GameObject persistence = GameObject.Find("Persistence");
 		foreach (GameObject go in Engine.scene)
 		{
