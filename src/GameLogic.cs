@@ -388,9 +388,8 @@ public class GameLogic : MonoBehaviour {
 	/// </summary>
 	public void initSquares(){
 		
-		// Integer division: 105 boxes give 100/103 = 0, so scaling only exceeds zero for 52 boxes
-		// or fewer.
-		scaling = 100/(boxDimensions-2);
+		// The board spans 100 units, so 105 boxes give a scaling of 100/103.
+		scaling = 100f/(boxDimensions-2);
 
 		fillSquares = new Transform[boxDimensions,boxDimensions];
 
@@ -450,7 +449,7 @@ public class GameLogic : MonoBehaviour {
 		}
 	}
 	
-	int scaling;
+	float scaling;
 
 
 

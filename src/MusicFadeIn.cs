@@ -20,8 +20,8 @@ public class MusicFadeIn : MonoBehaviour {
 	}
 
 	public void startFade(){
-		// Every call restarts the fade at zero volume from the view of the AudioSource, while the
-		// accumulated volume field keeps its value.
+		// Every call restarts the fade at zero volume.
+		volume = 0;
 		bgm.volume = 0;
 		fading = true;
 		bgm.mute = false;

@@ -38,6 +38,9 @@ public class PlayerInput : MonoBehaviour {
     private Vector2 firstPressPos;
     private Vector2 secondPressPos;
     private Vector2 currentSwipe;
+    //Use Vector2 rather than the Vector3 if using this for a two-dimensional game
+    private Vector2 firstPressPos2;
+    private int ID = -1;
 
     		void Awake () {
 		pc = gameObject.GetComponent<PlayerControl>();        
@@ -303,10 +306,6 @@ public class PlayerInput : MonoBehaviour {
     /// MaxTime screen pixels from where it began.
     /// </summary>
     public void Swipe() {
-        //Use Vector2 rather than the Vector3 if using this for a two-dimensional game
-        Vector2 firstPressPos2 = new Vector2(transform.position.x, transform.position.y); 
-       
-        int ID = -1;
         float MaxTime = 3.0f;
         foreach (Touch touch in Input.touches)  //For each touch
         {

@@ -24,8 +24,8 @@ public class ScatterLogic : MonoBehaviour {
         lines = new ArrayList();
         lastTurn = new Vector2(transform.position.x,transform.position.y);
         
-        colorA = new Color(Random.Range(0f,1f),Random.Range(0,1),Random.Range(0,1));
-        colorB = new Color(Random.Range(0f,1f),Random.Range(0,1),Random.Range(0,1));
+        colorA = new Color(Random.Range(0f,1f),Random.Range(0f,1f),Random.Range(0f,1f));
+        colorB = new Color(Random.Range(0f,1f),Random.Range(0f,1f),Random.Range(0f,1f));
         // Roughly even odds of starting horizontal or vertical.
         if(Random.Range(0f,2f) >=1){
             hdir = Random.Range(-1f,1f);
@@ -121,7 +121,7 @@ public class ScatterLogic : MonoBehaviour {
             // Past 10 segments, the head returns to origin with both directions zero. It stays
             // still until the next turn, which then picks horizontal.
             if(lines.Count >10){
-                for(int i = 0; i < lines.Count; i++){
+                for(int i = lines.Count; i > 0; i--){
                     GameObject todestroy = ((Transform) lines[0]).gameObject;
                     lines.RemoveAt(0);
                     Object.Destroy(todestroy);

@@ -77,8 +77,7 @@ public class SquareLogic : MonoBehaviour {
 			if (quat.x < 0){
 				if (transform.rotation.x > -5){
 					rotation = 0;
-					// An all-zero quaternion is assigned here, not the identity rotation.
-					transform.rotation = new Quaternion(0, 0, 0, 0);
+					transform.rotation = Quaternion.identity;
 				}
 			}
 		}

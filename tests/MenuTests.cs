@@ -1,3 +1,6 @@
+using System.Collections;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +15,12 @@ public class MenuTests
 		Assert.Single(GUI.labels);
 		Assert.NotEqual("Tip here", GUI.labels[0]);
 		Assert.Contains(Engine.scene, o => o.name == "line(Clone)" && o.GetComponent<LineRenderer>().enabled);
+		// Past ten segments a scatter line drops every one of them.
+		FieldInfo lines = typeof(ScatterLogic).GetField("lines", BindingFlags.Instance | BindingFlags.NonPublic);
+		ScatterLogic scatter = Engine.scene.First(o => o.name == "scatterer(Clone)").GetComponent<ScatterLogic>();
+		Play.until(() => ((ArrayList)lines.GetValue(scatter)).Count == 10);
+		Play.until(() => ((ArrayList)lines.GetValue(scatter)).Count != 10);
+		Assert.Empty((ArrayList)lines.GetValue(scatter));
 
 		GUI.click("Settings");
 		Play.frames(1);

@@ -48,6 +48,12 @@ public class MusicAndKeptTests
 		Play.get<GameLogic>("Logic").reportP2Area(700);
 		Play.frames(20);
 		Assert.True(Play.get<AudioSource>("BGM3").volume > 0);
+		// A later claim, once the layer has faded in, fades it in again from silence.
+		Play.frames(300);
+		Assert.True(Play.get<AudioSource>("BGM2").volume > 0.6f);
+		Play.get<GameLogic>("Logic").reportP2Area(1);
+		Play.frames(1);
+		Assert.True(Play.get<AudioSource>("BGM2").volume < 0.01f);
 
 		Play.start();
 		Play.mode("One on One");

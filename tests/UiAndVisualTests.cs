@@ -106,6 +106,7 @@ public class UiAndVisualTests
 		Assert.NotEqual(0, square.getRotation());
 		Play.frames(60);
 		Assert.Equal(0, square.getRotation());
+		Assert.Equal(Quaternion.identity, square.transform.rotation);
 
 		// Player 2 loses on area: the camera closes in on it.
 		Play.get<GameLogic>("Logic").reportP1Area(1200);
