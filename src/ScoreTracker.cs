@@ -37,36 +37,36 @@ public class ScoreTracker : MonoBehaviour {
 		
 		float h = 0;
 		
-		LineRenderer laererer = lineh1.GetComponent<LineRenderer>();
-		laererer.SetPosition(0, new Vector2(0, (0 + width)));
-		laererer.SetPosition(1, new Vector2((0 - h), (0 + width)));
+		LineRenderer lineRenderer = lineh1.GetComponent<LineRenderer>();
+		lineRenderer.SetPosition(0, new Vector2(0, (0 + width)));
+		lineRenderer.SetPosition(1, new Vector2((0 - h), (0 + width)));
 		
-		laererer = lineh2.GetComponent<LineRenderer>();
-		laererer.SetPosition(0, new Vector2(0, (0 + width)));
-		laererer.SetPosition(1, new Vector2((0 - h), (0 + width)));
+		lineRenderer = lineh2.GetComponent<LineRenderer>();
+		lineRenderer.SetPosition(0, new Vector2(0, (0 + width)));
+		lineRenderer.SetPosition(1, new Vector2((0 - h), (0 + width)));
 		
-		laererer = linev1.GetComponent<LineRenderer>();
-		laererer.SetPosition(0, new Vector2(0, (0 + width)));
-		laererer.SetPosition(1, new Vector2((0 - h), (0 + width)));
+		lineRenderer = linev1.GetComponent<LineRenderer>();
+		lineRenderer.SetPosition(0, new Vector2(0, (0 + width)));
+		lineRenderer.SetPosition(1, new Vector2((0 - h), (0 + width)));
 		
-		laererer = linev2.GetComponent<LineRenderer>();
-		laererer.SetPosition(0, new Vector2(0, (0 + width)));
-		laererer.SetPosition(1, new Vector2((0 - h), (0 + width)));
+		lineRenderer = linev2.GetComponent<LineRenderer>();
+		lineRenderer.SetPosition(0, new Vector2(0, (0 + width)));
+		lineRenderer.SetPosition(1, new Vector2((0 - h), (0 + width)));
 		
 		// This is only true when disable() ran before Start; a later call leaves the lines visible
 		// but stops setPercentage from moving them.
 		if (disabled){
-			laererer = lineh1.GetComponent<LineRenderer>();
-			laererer.enabled = false;
+			lineRenderer = lineh1.GetComponent<LineRenderer>();
+			lineRenderer.enabled = false;
 			
-			laererer = lineh2.GetComponent<LineRenderer>();
-			laererer.enabled = false;
+			lineRenderer = lineh2.GetComponent<LineRenderer>();
+			lineRenderer.enabled = false;
 			
-			laererer = linev1.GetComponent<LineRenderer>();
-			laererer.enabled = false;
+			lineRenderer = linev1.GetComponent<LineRenderer>();
+			lineRenderer.enabled = false;
 			
-			laererer = linev2.GetComponent<LineRenderer>();
-			laererer.enabled = false;
+			lineRenderer = linev2.GetComponent<LineRenderer>();
+			lineRenderer.enabled = false;
 		}
 	}
 	
@@ -101,19 +101,19 @@ public class ScoreTracker : MonoBehaviour {
 				// This works out to h = percentage, e.g. 20 gives 50 / 2.5 = 20, and each half
 				// reaches 20 units out from x = 1.
 				float h = hLarge / (50/percentage);
-				LineRenderer laererer = lineh1.GetComponent<LineRenderer>();
-				laererer.SetColors(a, b);
-				laererer.SetPosition(0, new Vector2(1, (0 + width)));
-				laererer.SetPosition(1, new Vector2((1 - h), (0 + width)));
-				laererer.SetWidth(3,3);
-				laererer.enabled = true;
+				LineRenderer lineRenderer = lineh1.GetComponent<LineRenderer>();
+				lineRenderer.SetColors(a, b);
+				lineRenderer.SetPosition(0, new Vector2(1, (0 + width)));
+				lineRenderer.SetPosition(1, new Vector2((1 - h), (0 + width)));
+				lineRenderer.SetWidth(3,3);
+				lineRenderer.enabled = true;
 				
-				laererer = lineh2.GetComponent<LineRenderer>();
-				laererer.SetColors(a, b);
-				laererer.SetPosition(0, new Vector2(1, (0 + width)));
-				laererer.SetPosition(1, new Vector2((1 + h), (0 + width)));
-				laererer.SetWidth(3,3);
-				laererer.enabled = true;
+				lineRenderer = lineh2.GetComponent<LineRenderer>();
+				lineRenderer.SetColors(a, b);
+				lineRenderer.SetPosition(0, new Vector2(1, (0 + width)));
+				lineRenderer.SetPosition(1, new Vector2((1 + h), (0 + width)));
+				lineRenderer.SetWidth(3,3);
+				lineRenderer.enabled = true;
 			}
 			// Only the two horizontal halves are drawn; the vertical lines keep their zero-length
 			// Start positions.

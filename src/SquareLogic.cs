@@ -34,8 +34,8 @@ public class SquareLogic : MonoBehaviour {
 	}
 	
 	public void resize(float size){
-		SpriteRenderer rendererr = gameObject.GetComponent<SpriteRenderer>();
-		rendererr.transform.localScale = new Vector2(size, size);
+		SpriteRenderer spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
+		spriteRenderer.transform.localScale = new Vector2(size, size);
 	}
 	
 	/// <summary>
@@ -61,8 +61,8 @@ public class SquareLogic : MonoBehaviour {
 			if (shade > .8f){
 				shade = .8f;
 			}
-			SpriteRenderer rendererr = gameObject.GetComponent<SpriteRenderer>();
-			rendererr.color = new Color(rendererr.color.r, rendererr.color.g, rendererr.color.b, shade);
+			SpriteRenderer spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
+			spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, shade);
 			fillInTimer -= Time.deltaTime;
 			if (fillInTimer <= 0){
 				fillInTimer = 0;
@@ -93,15 +93,15 @@ public class SquareLogic : MonoBehaviour {
 	
 	public void activate(){
 		this.activation = true;
-		SpriteRenderer rendererr = gameObject.GetComponent<SpriteRenderer>();
-		rendererr.enabled = true;
+		SpriteRenderer spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
+		spriteRenderer.enabled = true;
 	}
 	
 	public void deActivate(){
 		this.activation = false;
 		
-		SpriteRenderer rendererr = gameObject.GetComponent<SpriteRenderer>();
-		rendererr.enabled = false;
+		SpriteRenderer spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
+		spriteRenderer.enabled = false;
 	}
 	
 	/// <summary>
@@ -112,9 +112,9 @@ public class SquareLogic : MonoBehaviour {
 		this.fillInTimer = delay;
 		this.activation = true;
 		
-		SpriteRenderer rendererr = gameObject.GetComponent<SpriteRenderer>();
-		rendererr.color = new Color(rendererr.color.r, rendererr.color.g, rendererr.color.b, 0);
-		rendererr.enabled = true;
+		SpriteRenderer spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
+		spriteRenderer.color = new Color(spriteRenderer.color.r, spriteRenderer.color.g, spriteRenderer.color.b, 0);
+		spriteRenderer.enabled = true;
 	}
 	
 	public bool activated(){
@@ -122,7 +122,7 @@ public class SquareLogic : MonoBehaviour {
 	}
 	
 	public void setColor(Color col){
-		SpriteRenderer rendererr1 = gameObject.GetComponent<SpriteRenderer>();
-		rendererr1.color = col;
+		SpriteRenderer spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
+		spriteRenderer.color = col;
 	}
 }
