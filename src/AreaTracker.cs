@@ -29,25 +29,25 @@ public class AreaTracker : MonoBehaviour {
 		linev1 = (Transform)Instantiate(line);
 		linev2 = (Transform)Instantiate(line);
 
-		// With THICKER at zero both ends coincide, so every bar starts with zero length until
+		// With startLength at zero both ends coincide, so every bar starts with zero length until
 		// setPercentage stretches it.
-		float THICKER = 0;
+		float startLength = 0;
 
 		LineRenderer ln1 = lineh1.GetComponent<LineRenderer>();
 		ln1.SetPosition(0,new Vector2(0, 0+width));
-		ln1.SetPosition(1,new Vector2(0-THICKER, 0+width));
+		ln1.SetPosition(1,new Vector2(0-startLength, 0+width));
 
 		LineRenderer ln2 = lineh2.GetComponent<LineRenderer>();
 		ln2.SetPosition(0,new Vector2(0, 0+width));
-		ln2.SetPosition(1,new Vector2(0-THICKER, 0+width));
+		ln2.SetPosition(1,new Vector2(0-startLength, 0+width));
 
 		LineRenderer ln3 = linev1.GetComponent<LineRenderer>();
 		ln3.SetPosition(0,new Vector2(0, 0+width));
-		ln3.SetPosition(1,new Vector2(0-THICKER, 0+width));
+		ln3.SetPosition(1,new Vector2(0-startLength, 0+width));
 
 		LineRenderer ln4 = linev2.GetComponent<LineRenderer>();
 		ln4.SetPosition(0,new Vector2(0, 0+width));
-		ln4.SetPosition(1,new Vector2(0-THICKER, 0+width));
+		ln4.SetPosition(1,new Vector2(0-startLength, 0+width));
 
 		// disable() must be called before Start runs for this to hide the lines; a later call only
 		// stops further updates.

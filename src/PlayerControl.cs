@@ -674,7 +674,7 @@ public class PlayerControl : MonoBehaviour
 	{
 		turnPoints.Add(point);
 		
-		Vector2 delta = new Vector2(point.x, point.y);
+		Vector2 to = new Vector2(point.x, point.y);
 		Vector2 from = new Vector2(point.x, point.y);
 		if (turnPoints.Count >= 2)
 		{
@@ -683,29 +683,29 @@ public class PlayerControl : MonoBehaviour
 		
 		Vector2 trackLineP = new Vector2(point.x, point.y);
 		
-		if (delta.y == from.y)
+		if (to.y == from.y)
 		{
-			if (delta.x > from.x)
+			if (to.x > from.x)
 			{
-				delta.x = delta.x + scaling/2;
+				to.x = to.x + scaling/2;
 				from.x = from.x - scaling/2;
 			}
 			else
 			{
-				delta.x = delta.x - scaling/2;
+				to.x = to.x - scaling/2;
 				from.x = from.x + scaling/2;
 			}
 		}
-		else if (delta.x == from.x)
+		else if (to.x == from.x)
 		{
-			if (delta.y > from.y)
+			if (to.y > from.y)
 			{
-				delta.y = delta.y - scaling/2;
+				to.y = to.y - scaling/2;
 				from.y = from.y + scaling/2;
 			}
 			else
 			{
-				delta.y = delta.y + scaling/2;
+				to.y = to.y + scaling/2;
 				from.y = from.y - scaling/2;
 			}
 		}
@@ -732,18 +732,18 @@ public class PlayerControl : MonoBehaviour
 		if (!boost && freeMove)
 		{
 			lineClone = (Transform)Instantiate(line, new Vector2(999, 999), Quaternion.identity);
-			LineRenderer lineClone2 = lineClone.GetComponent<LineRenderer>();
-			lineClone2.SetPosition(0, from);
-			lineClone2.SetPosition(1, delta);
-			lineClone2.SetWidth(scaling, scaling);
+			LineRenderer segment = lineClone.GetComponent<LineRenderer>();
+			segment.SetPosition(0, from);
+			segment.SetPosition(1, to);
+			segment.SetWidth(scaling, scaling);
 			// a and b swap after every segment so the colour gradient alternates along the trail.
 			// The first segment uses b only.
 			if (firstline)
-				lineClone2.SetColors(b, b);
+				segment.SetColors(b, b);
 			else
-				lineClone2.SetColors(a, b);
+				segment.SetColors(a, b);
 				
-			lineClone2.enabled = true;
+			segment.enabled = true;
 			trail.Add(lineClone);
 			
 			Color temp = a;
@@ -767,7 +767,7 @@ public class PlayerControl : MonoBehaviour
 		vInputValue = vvalue;
 	}
 	
-	// set bost bool to be true
+	// set boost bool to be true
 	public void boostInput(bool boostvalue)
 	{
 		if (boostvalue)

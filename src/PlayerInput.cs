@@ -303,10 +303,10 @@ public class PlayerInput : MonoBehaviour {
 
     /// <summary>
     /// Tracks the first finger that begins a touch. A swipe is recorded once it has moved more than
-    /// MaxTime screen pixels from where it began.
+    /// MinDistance screen pixels from where it began.
     /// </summary>
     public void Swipe() {
-        float MaxTime = 3.0f;
+        float MinDistance = 3.0f;
         foreach (Touch touch in Input.touches)  //For each touch
         {
             Vector2 position = touch.position;
@@ -325,7 +325,7 @@ public class PlayerInput : MonoBehaviour {
                 Vector2 currentPos = (position - firstPressPos2);
 
                 //acquire new position, third case : just when the finger leaves the screen
-                if (touch.phase == TouchPhase.Moved  && currentPos.magnitude > MaxTime)
+                if (touch.phase == TouchPhase.Moved  && currentPos.magnitude > MinDistance)
                 {
                     // The ID is cleared, so the next Began touch starts a fresh swipe.
                     ID = -1;

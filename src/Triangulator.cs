@@ -86,10 +86,10 @@ public class Triangulator
 		int a = n-1;
 		for (int b=0; b < n; b++)
 		{	
-			Vector2 ptB = m_points[a];
+			Vector2 pA = m_points[a];
 			Vector2 pB = m_points[b];
 			// Shoelace term; e.g. unit square (0,0),(1,0),(1,1),(0,1) sums to 2, so the area is 1.
-			A += ptB.x * pB.y - pB.x * ptB.y;
+			A += pA.x * pB.y - pB.x * pA.y;
 			a=b;
 		}
 		return A * 0.5f;
