@@ -143,7 +143,6 @@ public class GameLogic : MonoBehaviour {
 		bgm3.GetComponent<AudioSource>().volume = 0;
 
 
-		GameObject p2win = GameObject.Find("CollisionWin");
 		
 		// Clears music layers and shows the starting 1x multiplier.
 		setTrail (0);
@@ -180,7 +179,6 @@ public class GameLogic : MonoBehaviour {
 
 
 	public void reportCollisionWinP1(){
-		GameObject p2win = GameObject.Find("CollisionWin");
 
 		sp.p1score++;
 		
@@ -191,7 +189,6 @@ public class GameLogic : MonoBehaviour {
 
 
 	public void reportCollisionWinP2(){
-		GameObject p2win = GameObject.Find("CollisionWin");
 		
 		gameOver = true;
 		sp.p2score++;
@@ -334,7 +331,6 @@ public class GameLogic : MonoBehaviour {
 		// In score attack any area claim ends the round at once.
 		if (p1areaPerc >= 50 || scoreAttack) {
 
-			GameObject p2win = GameObject.Find("CollisionWin");
 
 			sp.p1score++;
 			
@@ -373,7 +369,6 @@ public class GameLogic : MonoBehaviour {
 
 		if(p2areaPerc >= 50){
 
-			GameObject p2win = GameObject.Find("CollisionWin");
 			
 			gameOver = true;
 
