@@ -34,20 +34,20 @@ public class AreaTracker : MonoBehaviour {
 		float startLength = 0;
 
 		LineRenderer ln1 = lineh1.GetComponent<LineRenderer>();
-		ln1.SetPosition(0,new Vector2(0, 0+width));
-		ln1.SetPosition(1,new Vector2(0-startLength, 0+width));
+		ln1.SetPosition(0,new Vector2(0, width));
+		ln1.SetPosition(1,new Vector2(-startLength, width));
 
 		LineRenderer ln2 = lineh2.GetComponent<LineRenderer>();
-		ln2.SetPosition(0,new Vector2(0, 0+width));
-		ln2.SetPosition(1,new Vector2(0-startLength, 0+width));
+		ln2.SetPosition(0,new Vector2(0, width));
+		ln2.SetPosition(1,new Vector2(-startLength, width));
 
 		LineRenderer ln3 = linev1.GetComponent<LineRenderer>();
-		ln3.SetPosition(0,new Vector2(0, 0+width));
-		ln3.SetPosition(1,new Vector2(0-startLength, 0+width));
+		ln3.SetPosition(0,new Vector2(0, width));
+		ln3.SetPosition(1,new Vector2(-startLength, width));
 
 		LineRenderer ln4 = linev2.GetComponent<LineRenderer>();
-		ln4.SetPosition(0,new Vector2(0, 0+width));
-		ln4.SetPosition(1,new Vector2(0-startLength, 0+width));
+		ln4.SetPosition(0,new Vector2(0, width));
+		ln4.SetPosition(1,new Vector2(-startLength, width));
 
 		// disable() must be called before Start runs for this to hide the lines; a later call only
 		// stops further updates.
@@ -108,15 +108,15 @@ public class AreaTracker : MonoBehaviour {
 				
 				LineRenderer l1 = lineh1.GetComponent<LineRenderer>();
 				l1.SetColors(a, b);
-				l1.SetPosition (0, new Vector2 (1, 0 + width));
-				l1.SetPosition (1, new Vector2 (1 - tick, 0 + width));
+				l1.SetPosition (0, new Vector2 (1, width));
+				l1.SetPosition (1, new Vector2 (1 - tick, width));
 				l1.SetWidth (3, 3);
 				l1.enabled = true;
 				
 				LineRenderer l2 = lineh2.GetComponent<LineRenderer>();
 				l2.SetColors(a, b);
-				l2.SetPosition (0, new Vector2(1,0+width));
-				l2.SetPosition (1, new Vector2(1+tick,0+width));
+				l2.SetPosition (0, new Vector2(1,width));
+				l2.SetPosition (1, new Vector2(1+tick,width));
 				l2.SetWidth(3,3);
 				l2.enabled = true;
 			}

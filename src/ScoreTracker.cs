@@ -38,20 +38,20 @@ public class ScoreTracker : MonoBehaviour {
 		float h = 0;
 		
 		LineRenderer lineRenderer = lineh1.GetComponent<LineRenderer>();
-		lineRenderer.SetPosition(0, new Vector2(0, (0 + width)));
-		lineRenderer.SetPosition(1, new Vector2((0 - h), (0 + width)));
+		lineRenderer.SetPosition(0, new Vector2(0, width));
+		lineRenderer.SetPosition(1, new Vector2(-h, width));
 		
 		lineRenderer = lineh2.GetComponent<LineRenderer>();
-		lineRenderer.SetPosition(0, new Vector2(0, (0 + width)));
-		lineRenderer.SetPosition(1, new Vector2((0 - h), (0 + width)));
+		lineRenderer.SetPosition(0, new Vector2(0, width));
+		lineRenderer.SetPosition(1, new Vector2(-h, width));
 		
 		lineRenderer = linev1.GetComponent<LineRenderer>();
-		lineRenderer.SetPosition(0, new Vector2(0, (0 + width)));
-		lineRenderer.SetPosition(1, new Vector2((0 - h), (0 + width)));
+		lineRenderer.SetPosition(0, new Vector2(0, width));
+		lineRenderer.SetPosition(1, new Vector2(-h, width));
 		
 		lineRenderer = linev2.GetComponent<LineRenderer>();
-		lineRenderer.SetPosition(0, new Vector2(0, (0 + width)));
-		lineRenderer.SetPosition(1, new Vector2((0 - h), (0 + width)));
+		lineRenderer.SetPosition(0, new Vector2(0, width));
+		lineRenderer.SetPosition(1, new Vector2(-h, width));
 		
 		// This is only true when disable() ran before Start; a later call leaves the lines visible
 		// but stops setPercentage from moving them.
@@ -103,15 +103,15 @@ public class ScoreTracker : MonoBehaviour {
 				float h = hLarge / (50/percentage);
 				LineRenderer lineRenderer = lineh1.GetComponent<LineRenderer>();
 				lineRenderer.SetColors(a, b);
-				lineRenderer.SetPosition(0, new Vector2(1, (0 + width)));
-				lineRenderer.SetPosition(1, new Vector2((1 - h), (0 + width)));
+				lineRenderer.SetPosition(0, new Vector2(1, width));
+				lineRenderer.SetPosition(1, new Vector2(1 - h, width));
 				lineRenderer.SetWidth(3,3);
 				lineRenderer.enabled = true;
 				
 				lineRenderer = lineh2.GetComponent<LineRenderer>();
 				lineRenderer.SetColors(a, b);
-				lineRenderer.SetPosition(0, new Vector2(1, (0 + width)));
-				lineRenderer.SetPosition(1, new Vector2((1 + h), (0 + width)));
+				lineRenderer.SetPosition(0, new Vector2(1, width));
+				lineRenderer.SetPosition(1, new Vector2(1 + h, width));
 				lineRenderer.SetWidth(3,3);
 				lineRenderer.enabled = true;
 			}

@@ -19,13 +19,13 @@ public class WindLogic : MonoBehaviour {
 		int length = particleSystem.GetParticles(list);
 		for (int i = 0; i < length; i++) {
 			if (wind == WindLogic.U){
-				list[i].velocity = new Vector3(0, 0+velo, 0);
+				list[i].velocity = new Vector3(0, velo, 0);
 			}else if (wind == WindLogic.D){
-				list[i].velocity = new Vector3(0, (0-velo), 0);
+				list[i].velocity = new Vector3(0, -velo, 0);
 			}else if (wind == WindLogic.L){
-				list[i].velocity = new Vector3((0-velo), 0, 0);
+				list[i].velocity = new Vector3(-velo, 0, 0);
 			}else if (wind == WindLogic.R){
-				list[i].velocity = new Vector3(0+velo, 0, 0);
+				list[i].velocity = new Vector3(velo, 0, 0);
 			}
 			// A separate check from the chain above; any wind value outside 1 to 5 leaves
 			// velocities unchanged.
